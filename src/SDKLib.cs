@@ -10,20 +10,29 @@ public class SDKLib : MonoBehaviour
     // Function to get the size of the buffer
     public static int GetBufferSize()
     {
-        // Allocate memory for our data
-        IntPtr dataPtr = Marshal.AllocHGlobal(0);
-
-        try
+        // The library writes at most max_length bytes, its NUL included, so the buffer doubles until
+        // the text leaves a byte of it unused and is known to be whole.
+        for (int max_length = 256; ; max_length *= 2)
         {
-            // Get the data from the dynamic library
-            UnityGetSDK(dataPtr, 0);
+            // Allocate memory for our data
+            IntPtr dataPtr = Marshal.AllocHGlobal(max_length);
 
-            // Pull back the memory and convert it to a .NET string and return it as a managed string
-            return Marshal.PtrToStringAnsi(dataPtr).Length;
-        }
-        finally
-        {
-            Marshal.FreeHGlobal(dataPtr);
+            try
+            {
+                // Get the data from the dynamic library
+                UnityGetSDK(dataPtr, max_length);
+
+                // Pull back the memory and convert it to a .NET string and measure it
+                int length = Marshal.PtrToStringAnsi(dataPtr).Length;
+                if (length < max_length - 1)
+                {
+                    return length;
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(dataPtr);
+            }
         }
     }
 
