@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 public class SDKLib : MonoBehaviour
 {
@@ -22,8 +23,9 @@ public class SDKLib : MonoBehaviour
                 // Get the data from the dynamic library
                 UnityGetSDK(dataPtr, max_length);
 
-                // Pull back the memory and convert it to a .NET string and measure it
-                int length = Marshal.PtrToStringAnsi(dataPtr).Length;
+                // Pull back the memory and convert it to a .NET string and measure it in bytes, as
+                // the buffer is: a non-ASCII character takes more than one byte
+                int length = Encoding.UTF8.GetByteCount(Marshal.PtrToStringAnsi(dataPtr));
                 if (length < max_length - 1)
                 {
                     return length;
@@ -45,7 +47,7 @@ public class SDKLib : MonoBehaviour
         int size = GetBufferSize();
         
         // Add one byte for the terminating NUL that PtrToStringAnsi stops at, so text of 10
-        // characters gets an 11-byte buffer.
+        // bytes gets an 11-byte buffer.
         size = size+1;
         IntPtr dataPtr = Marshal.AllocHGlobal(size);
 

@@ -13,10 +13,12 @@ public class SDKLibTests
         {
             Assert.Equal("", SDKLib.GetData());
 
-            // One text shorter than the first buffer that GetBufferSize tries, one far longer.
+            // One text shorter than the first buffer that GetBufferSize tries, one far longer, and
+            // one with more bytes than characters.
             string small = "<SDK><Version>1.2</Version></SDK>";
             string large = "<SDK>" + new string('x', 1500) + "</SDK>";
-            foreach (string text in new[] { small, large })
+            string accented = "<SDK><Name>Fenlà 设备</Name></SDK>";
+            foreach (string text in new[] { small, large, accented })
             {
                 File.WriteAllText("SDK.xml", text);
                 Assert.Equal(text, SDKLib.GetData());
