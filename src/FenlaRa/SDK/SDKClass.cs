@@ -243,9 +243,9 @@ namespace FenlaRa.SDK
             ret.clearFlags = CameraClearFlags.Nothing;
 
             glTexture.mycamera = ret;
-            Shader mat = (Shader)Resources.Load("MatShader", typeof(Shader)) as Shader;
-            glTexture.mat_L = new Material(mat);
-            glTexture.mat_R = new Material(mat);
+            Shader shader = Resources.Load("MatShader", typeof(Shader)) as Shader;
+            glTexture.mat_L = new Material(shader);
+            glTexture.mat_R = new Material(shader);
             glTexture.myTexture_L = cameraL.targetTexture;
             glTexture.myTexture_R = cameraR.targetTexture;
         }
