@@ -69,7 +69,3 @@ public class SDKLib : MonoBehaviour
     }
 
 }
-
-internal partial class mydata
-{
-}
